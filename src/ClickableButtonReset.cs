@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class ClickableButtonReset : ClickableObject
+{
+	public override void Select () {
+		GameObject soundManager = GameObject.Find("soundManager");
+		SoundPlayer soundPlayer = soundManager.GetComponent<SoundPlayer>();
+		if(soundPlayer == null)
+			Debug.LogError("No sound manager found...");
+		soundPlayer.PlayButtonClickSound ();
+		
+        // Wipes saved progress before returning to the main menu.
+        PersistentData.ResetGame();
+        GameObject rootScene = GameObject.Find("rootScene");
+        RootSceneScript rootScript = rootScene.GetComponent<RootSceneScript>();
+        rootScript.LoadNewLevel("mainMenu", true);
+	}
+}

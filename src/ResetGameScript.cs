@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ResetGameScript : MonoBehaviour {
+	void Reset () {
+		PersistentData.ResetGame();
+	}
+}
