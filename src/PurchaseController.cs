@@ -13,7 +13,7 @@ public class PurchaseController : MonoBehaviour {
 	protected bool shouldPurchase;
 
 	void Start () {
-		if(Game.VERSION_TYPE == Game.VersionType.SMARTPASS_GARDEVO) {
+		if(Game.VERSION_TYPE == Game.VersionType.SMARTPASS_UBINURI) {
 			PersistentData.SetInt("PurchasedFullGame", 1);
 		}
 		
