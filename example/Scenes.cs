@@ -31,13 +31,14 @@ static class Scenes
 
 	public static int LevelsIn(int world) { return world == 0 ? 16 : 9; }
 
-	/// <summary>A row "W_L;time;flips;jumps" per level, newline-ended.</summary>
+	/// <summary>A row "W_L;time;flips;jumps" per level, newline-ended; the later worlds' targets are tighter.</summary>
 	static string ScoreSheet()
 	{
+		string[] targets = { ";5.0;1;1\n", ";0.6;0;0\n", ";0.5;0;0\n" };
 		StringBuilder rows = new StringBuilder();
 		for (int w = 0; w < Worlds; w++)
 			for (int l = 0; l < LevelsIn(w); l++)
-				rows.Append(w + "_" + l + ";5.0;1;1\n");
+				rows.Append(w + "_" + l + targets[System.Math.Min(w, 2)]);
 		return rows.ToString();
 	}
 
@@ -49,7 +50,7 @@ static class Scenes
 		root.AddComponent<RootSceneScript>();
 		root.AddComponent<ScoreSheetController>().scoreSheet = new TextAsset(ScoreSheet());
 
-		GameObject fade = Obj("fade", root, 0, 0, -90, 100, 100);
+		GameObject fade = Obj("fade", root, 0, 0, -55, 100, 100);
 		fade.AddComponent<FadeController>();
 		GameObject blocker = Empty("clickBlocker", fade);
 		Box(blocker);
@@ -236,12 +237,13 @@ static class Scenes
 		GameObject pickupParticles = Prefab(Obj("pickupParticles", null, 0, 0, 0));
 		for (int i = 0; i < 3; i++)
 		{
-			GameObject pickup = Obj("pickup" + i, root, 0, -4 - 6 * i, -24, 2, 2, 2);
+			GameObject pickup = Obj("pickup" + i, root, 0, -5 - 6.25f * i, -24, 2, 2, 2);
 			pickup.renderer.material.mainTexture = Tex("pickupSheet", 256, 64);
 			Box(pickup, true);
 			pickup.AddComponent<PickupScript>().particlePrefab = pickupParticles;
 			PickupAnimation sprite = pickup.AddComponent<PickupAnimation>();
 			sprite.numHorizontalTiles = 4;
+			sprite.numVerticalTiles = 2;
 		}
 		Box(Obj("deathZone", root, 14, -17.5f, -24, 4, 3, 4), true).gameObject.AddComponent<DeathCollision>();
 

@@ -20,6 +20,29 @@ static class Play
 		Do("wait 1.5");
 	}
 
+	/// <summary>Starts with that world and level open, and plays into the level through the menus.</summary>
+	public static void ToLevel(int world, int level, RuntimePlatform platform = RuntimePlatform.WindowsPlayer)
+	{
+		Host.Start(platform);
+		PlayerPrefs.SetInt("levelProgress100", world);
+		PlayerPrefs.SetInt("levelProgress" + world, level);
+		Do("wait 1.5", "click world" + world, "wait 2", "click level" + world + "_" + level, "wait 2");
+	}
+
+	/// <summary>Plays world 0's last level in the demo and goes on to the buy screen it leads to.</summary>
+	public static void ToBuyScreen(RuntimePlatform platform = RuntimePlatform.WindowsPlayer)
+	{
+		ToLevel(0, 15, platform);
+		Do("click " + At(0, 10), "wait 3", "click popupNextLevel", "wait 2");
+	}
+
+	/// <summary>The screen point of a world point while the camera is at rest (600 x 900 pixels, 54 units high).</summary>
+	public static string At(float x, float y)
+	{
+		return (300 + x * 900 / 54f).ToString(System.Globalization.CultureInfo.InvariantCulture) + " "
+			+ (450 + y * 900 / 54f).ToString(System.Globalization.CultureInfo.InvariantCulture);
+	}
+
 	public static void Do(params string[] commands)
 	{
 		foreach (string c in commands) Host.Command(c);

@@ -136,8 +136,31 @@ namespace UnityEngine
 						rb.velocity = Set(rb.velocity, axis, 0);
 					}
 				}
+				if (own != null && colliders.Contains(own) && !own.isTrigger) PushOut(rb, own, colliders);
 			}
 			UpdateTriggers(colliders);
+		}
+
+		/// <summary>A box left inside a solid one (a layer it ignored while jumping) is pushed out the shortest way.</summary>
+		static void PushOut(Rigidbody rb, Collider own, List<Collider> colliders)
+		{
+			foreach (Collider solid in colliders)
+			{
+				if (solid == own || solid.isTrigger || Ignored(rb.gameObject.layer, solid.gameObject.layer)) continue;
+				Bounds box = own.WorldBox, other = solid.WorldBox;
+				if (!Overlap(box, other)) continue;
+				int best = 0;
+				float bestDepth = float.MaxValue, bestShift = 0;
+				for (int axis = 0; axis < 3; axis++)
+				{
+					float up = Get(other.max, axis) - Get(box.min, axis), down = Get(box.max, axis) - Get(other.min, axis);
+					float shift = Get(box.center, axis) >= Get(other.center, axis) ? up : -down;
+					if (Math.Abs(shift) < bestDepth) { best = axis; bestDepth = Math.Abs(shift); bestShift = shift; }
+				}
+				Transform t = rb.transform;
+				t.position = Set(t.position, best, Get(t.position, best) + bestShift);
+				if (Get(rb.velocity, best) * bestShift < 0) rb.velocity = Set(rb.velocity, best, 0);
+			}
 		}
 
 		static void UpdateTriggers(List<Collider> colliders)
