@@ -304,11 +304,11 @@ static class Scenes
 		popup.congratsFooter = Text("congratsFooter", popupObj, 17, -18, -2, string.Empty, false);
 		popup.congratsImage = Hidden("congratsImage", popupObj, 17, -10, -2);
 		popup.particlesPrefab = Prefab(Obj("particles", null, 0, 0, 0));
-		GameObject rate = Prefab(Obj("rateButton", null, 26, -24, -3, 6, 3));
+		GameObject rate = Prefab(Obj("rateButton", null, 10, -16, -35, 6, 3));
 		Box(rate);
 		rate.AddComponent<ClickableRate>();
 		popup.rateButtonPrefab = rate;
-		GameObject onward = Prefab(Obj("congratsNext", null, 17, -24, -3, 6, 3));
+		GameObject onward = Prefab(Obj("congratsNext", null, 0, -16, -35, 6, 3));
 		Box(onward);
 		onward.AddComponent<ClickableButtonNextLevelCompleteScreen>();
 		popup.specialButtonToGoToNextScreenPrefab = onward;

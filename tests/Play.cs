@@ -1,5 +1,10 @@
 // Test helper: starts the example host afresh and types its commands, as a player would.
+using System;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -57,4 +62,48 @@ static class Play
 	public static bool Logged(string line) { return Engine.Log.Any(l => l.Contains(line)); }
 
 	public static void ClearLog() { Engine.Log.Clear(); }
+
+	static int FreePort()
+	{
+		System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		return port;
+	}
+
+	/// <summary>Starts the replacement server on a free loopback port and points the proxy at it.</summary>
+	public static ReplacementServer Server()
+	{
+		int port = FreePort();
+		ReplacementServer server = new ReplacementServer(port);
+		server.Start();
+		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
+		return server;
+	}
+
+	/// <summary>Points the proxy at a loopback port where nothing listens.</summary>
+	public static void NoServer() { HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + FreePort()); }
+
+	/// <summary>A server that answers every request with text that is neither JSON nor a licence reply.</summary>
+	public static HttpListener Garbage()
+	{
+		int port = FreePort();
+		HttpListener listener = new HttpListener();
+		listener.Prefixes.Add("http://+:" + port + "/");
+		listener.Start();
+		Task.Run(async () =>
+		{
+			while (listener.IsListening)
+			{
+				HttpListenerContext context;
+				try { context = await listener.GetContextAsync(); } catch (Exception) { return; }
+				byte[] body = Encoding.UTF8.GetBytes("nonsense");
+				context.Response.OutputStream.Write(body, 0, body.Length);
+				context.Response.Close();
+			}
+		});
+		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
+		return listener;
+	}
 }
