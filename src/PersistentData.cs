@@ -204,7 +204,7 @@ public class PersistentData : MonoBehaviour {
 	}
 	
 	public static void SetAllStarsHaveBeenEarned() {
-		// This loop covers worlds 1 to 8. The loop after it covers world 0, levels 1 to 8 only.
+		// This loop covers worlds 1 to 8. The loop after it covers world 0's 16 levels.
 		for(int i=1;i<9;i++) {//assumes 9 worlds
 			for(int j=0;j<9;j++) {
 				string levelName = "level" + i + "_" + j;
@@ -215,7 +215,7 @@ public class PersistentData : MonoBehaviour {
 	
 			}
 		}
-		for(int i=1;i<9;i++){
+		for(int i=0;i<16;i++){
 			string levelName = "level" + 0 + "_" + i;
 			SetHasTimeMedal(levelName);
 			SetHasMinRotateMedal(levelName);

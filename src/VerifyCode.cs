@@ -12,10 +12,12 @@ public class VerifyCode : MonoBehaviour {
 		
 	}
 
-	// Builds the license check address for the entered code while the game is still locked.
+	// Checks the entered code with the license server while the game is still locked.
 	public static void CheckCode(string code) {
 		if (PlayerPrefs.GetInt ("GameUnlocked") == 0) {
 			string url = "http://licensing.example/neonzone/api/license.php?code="+ WWW.EscapeURL(code);
+			VerifyCode verifyCode = (VerifyCode)FindObjectOfType(typeof(VerifyCode));
+			verifyCode.StartCoroutine(verifyCode.DoCheckCode(url));
 		}
 	}
 	

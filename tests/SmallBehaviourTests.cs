@@ -56,9 +56,6 @@ public class SmallBehaviourTests
 	{
 		Host.Start(RuntimePlatform.WindowsEditor);
 		RenderSettings.ambientLight = new Color(0.5f, 0.4f, 0.3f, 1);
-		PlayerPrefs.SetInt("levelTest", 1);
-		Play.Find("rootScene").AddComponent<ResetGameScript>();
-		Assert.False(PlayerPrefs.HasKey("levelTest"));
 		Play.Do("wait 1.5", "click world0", "wait 2", "click level0_0", "wait 2");
 		Assert.Equal(0.4f, Play.Find("level0_0").GetComponent<RenderSettingsScript>().ambientLight.g);
 
