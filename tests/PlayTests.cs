@@ -29,4 +29,15 @@ public class PlayTests
 		Assert.NotEqual(Quaternion.identity.w, Play.Find("gravityPlane").transform.rotation.w);
 		Assert.True(Camera.main.transform.position.x < -10);
 	}
+
+	[Fact]
+	public void OnADeviceTheAccelerometerTurnsGravity()
+	{
+		Play.ToLevel(0, 0, RuntimePlatform.Android);
+		Play.Do("click " + Play.At(-9, 5), "wait 0.5", "tilt -1 0 0", "wait 0.5");
+		Assert.Equal(new Vector3(-108.1f, 0, 0), Physics.gravity);
+		Assert.Equal(-15, Play.Find("iceCube").transform.position.x, 1);
+		Play.Do("tilt 0 1 0", "wait 0.1");
+		Assert.Equal(new Vector3(0, 108.1f, 0), Physics.gravity);
+	}
 }

@@ -54,4 +54,37 @@ public class RulesTests
 		Play.Do("wait 1.5", "click world0", "wait 2", "click level0_15", "wait 2");
 		Assert.Equal("mainMenu", ((GameEngine)Object.FindObjectOfType(typeof(GameEngine))).NextLevel());
 	}
+
+	static string Complete(int world, int level)
+	{
+		Play.Do("wait 1.5", "click world" + world, "wait 2", "click level" + world + "_" + level, "wait 2", "click " + Play.At(0, 10), "wait 3");
+		return Play.Text("congratsHeader");
+	}
+
+	[Fact]
+	public void OneMilestoneMessageAtATimeInTheirOrder()
+	{
+		Host.Start();
+		for (int w = 0; w < 7; w++)
+			for (int l = 0; l < (w == 0 ? 16 : 9); l++)
+				if (w != 6 || l != 7) PlayerPrefs.SetFloat("level" + w + "_" + l, 9);
+		PlayerPrefs.SetInt("levelProgress100", 6);
+		PlayerPrefs.SetInt("levelProgress6", 7);
+		Assert.Equal("UNUNOCTIUM", Complete(6, 7));
+		Assert.Equal("Secret world unlocked!", Play.Text("textNewWorldUnlocked"));
+
+		Host.Start();
+		PlayerPrefs.SetInt("levelProgress100", 8);
+		PlayerPrefs.SetInt("levelProgress8", 8);
+		Assert.Equal("ALL LEVELS\nCOMPLETE", Complete(8, 8));
+
+		Host.Start();
+		PersistentData.SetAllLevelsCompleted();
+		PersistentData.SetAllStarsHaveBeenEarned();
+		Assert.Equal("PLASMA", Complete(1, 0));
+		Assert.True(PersistentData.GetPlasmaUlockedPopupShown());
+		Play.Do("click congratsNext(Clone)", "wait 0.1", "click popupRestart", "wait 2", "click " + Play.At(0, 10), "wait 3");
+		Assert.Equal("GAME COMPLETE", Play.Text("congratsHeader"));
+		Assert.Equal("All stars earned!", Play.Text("textNewWorldUnlocked"));
+	}
 }

@@ -66,8 +66,6 @@ namespace UnityEngine
 			set { if (shared.Length == 0) shared = new Material[1]; shared[0] = value; instanced = true; }
 		}
 
-		public Material[] sharedMaterials { get { return shared; } set { shared = value; instanced = false; } }
-
 		public Bounds bounds
 		{
 			get

@@ -70,6 +70,7 @@ namespace UnityEngine
 			PlayerPrefs.DeleteAll();
 			Input.Reset();
 			Physics.Reset();
+			Random.Reset();
 			AudioListener.volume = 1; AudioListener.pause = false;
 			Application.platform = RuntimePlatform.WindowsPlayer;
 			TouchScreenKeyboard.current = null;
@@ -111,13 +112,13 @@ namespace UnityEngine
 			Call(b, "Awake");
 		}
 
-		internal static bool LoadScene(string name)
+		internal static void LoadScene(string name)
 		{
 			Action build;
 			if (!scenes.TryGetValue(name, out build))
 			{
 				Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
-				return false;
+				return;
 			}
 			List<GameObject> built = new List<GameObject>();
 			building = built;
@@ -127,7 +128,6 @@ namespace UnityEngine
 				if (!go.isPrefab)
 					foreach (Component c in go.components.ToList())
 						if (c is MonoBehaviour) Awake((MonoBehaviour)c);
-			return true;
 		}
 
 		internal static void DestroyAllNow()
@@ -136,13 +136,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>Finds a method by name, private ones and those of base classes too, and calls it.</summary>
-		public static bool Call(Component target, string method, params object[] args)
+		public static void Call(Component target, string method, params object[] args)
 		{
 			MethodInfo m = FindMethod(target.GetType(), method, args.Length);
-			if (m == null) return false;
+			if (m == null) return;
 			try { m.Invoke(target, args); }
 			catch (TargetInvocationException e) { LogException(e.InnerException); }
-			return true;
 		}
 
 		/// <summary>As in the engine, a script's exception is logged and the frame goes on.</summary>

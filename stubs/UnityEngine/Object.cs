@@ -136,7 +136,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return go.audio; } }
 
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 
 		public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
 
@@ -227,7 +226,6 @@ namespace UnityEngine
 			if (newParent != null && newParent.go.isPrefab && !go.isPrefab) Engine.MakePrefab(go);
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
 		/// <summary>Finds a descendant by a path of child names, as "Container/title".</summary>

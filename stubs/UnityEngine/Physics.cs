@@ -63,7 +63,6 @@ namespace UnityEngine
 			gravity = new Vector3(0, -9.81f, 0);
 			ignored.Clear();
 			touching.Clear();
-			Random.Reset();
 		}
 
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
@@ -223,7 +222,6 @@ namespace UnityEngine
 				if (miss || inside || tNear > tFar || tNear < 0 || tNear > maxDistance + 1e-3f || tNear >= best) continue;
 				best = tNear;
 				hitInfo.collider = c;
-				hitInfo.distance = tNear;
 			}
 			return hitInfo.collider != null;
 		}

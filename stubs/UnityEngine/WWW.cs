@@ -30,7 +30,8 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The bytes as a texture; its width and height come from a PNG header.</summary>
+		/// <summary>The bytes as a texture; its width and height come from a PNG header (other bytes give the
+		/// engine's small 8 x 8 stand-in for an image it cannot read).</summary>
 		public Texture2D texture
 		{
 			get
