@@ -1,6 +1,7 @@
 // The example host: it does the engine's part (registers the scenes, opens rootScene, runs frames) and plays
 // the game from typed commands. See the README for the commands.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -26,13 +27,22 @@ public static class Host
 		return Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer;
 	}
 
-	/// <summary>One frame; where a clip's event would call AdPopup.DetatchIcon, at the clip's end, it is called here.</summary>
+	/// <summary>The methods the clips' events would call; the stand-in keeps no clip events.</summary>
+	static readonly Dictionary<Type, string[]> ClipEvents = new Dictionary<Type, string[]> {
+		{ typeof(AdPopup), new[] { "DetatchIcon" } },
+		{ typeof(WorldSelectScript), new[] { "PlayParticles", "PlaySound" } }
+	};
+
+	/// <summary>One frame; where a clip's event would call a method, it is called here at the clip's end.</summary>
 	public static void Frame()
 	{
-		AdPopup popup = (AdPopup)UnityEngine.Object.FindObjectOfType(typeof(AdPopup));
-		bool showing = popup && popup.animation.isPlaying;
+		List<Component> playing = Engine.ActiveObjects()
+			.SelectMany(go => ClipEvents.Keys.Select(type => go.GetComponent(type)))
+			.Where(c => c != null && c.animation != null && c.animation.isPlaying).ToList();
 		Engine.Frame();
-		if (showing && popup && !popup.animation.isPlaying) popup.DetatchIcon();
+		foreach (Component c in playing)
+			if (c && !c.animation.isPlaying)
+				foreach (string method in ClipEvents[c.GetType()]) Engine.Call(c, method);
 	}
 
 	public static void Wait(float seconds)

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -41,6 +42,9 @@ public class MenuTests
 		Assert.True(Play.Find("world1").animation.isPlaying);
 		Assert.Equal("name", Play.Find("world1/name").renderer.material.name);
 		Assert.False(Play.Find("world0").animation.isPlaying);
+		Play.Do("wait 1");
+		Assert.Equal("worldUnlocked", Play.Find("soundManager").audio.playedClips.Last().name);
+		Assert.NotNull(Play.Find("world1/particles(Clone)"));
 	}
 
 	[Fact]
