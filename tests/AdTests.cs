@@ -1,4 +1,3 @@
-using System.Net;
 using UnityEngine;
 using Xunit;
 
@@ -9,8 +8,7 @@ public class AdTests
 	[Fact]
 	public void TheHouseAdShowsParksItsIconAndTheIconOpensTheLink()
 	{
-		ReplacementServer server = Play.Server();
-		try
+		Play.WithServer(server =>
 		{
 			Play.ToMainMenu();
 			Play.Do("wait 1");
@@ -29,15 +27,13 @@ public class AdTests
 			Play.Do("wait 4");
 			Assert.Equal(string.Empty, Play.Text("Container/title"));
 			Assert.Equal(1, PlayerPrefs.GetInt("AdController.messageShowCount"));
-		}
-		finally { server.Stop(); }
+		});
 	}
 
 	[Fact]
 	public void AnAdShownItsNumberOfTimesIsNotShownAgain()
 	{
-		ReplacementServer server = Play.Server();
-		try
+		Play.WithServer(server =>
 		{
 			Host.Start();
 			PlayerPrefs.SetInt("AdController.messageID", 7);
@@ -45,8 +41,7 @@ public class AdTests
 			Play.Do("wait 6");
 			Assert.Equal(string.Empty, Play.Text("Container/title"));
 			Assert.Null(Play.Find("adPopup/icon"));
-		}
-		finally { server.Stop(); }
+		});
 	}
 
 	[Fact]
@@ -58,14 +53,12 @@ public class AdTests
 		Assert.True(Play.Logged("Warning: Failed to retrieve message from Sample Studio server!"));
 		Assert.Null(Play.Find("adPopup/icon"));
 
-		HttpListener garbage = Play.Garbage();
-		try
+		Play.WithGarbage(() =>
 		{
 			Play.ToMainMenu();
 			Play.Do("wait 3");
 			Assert.True(Play.Logged("Warning: Failed to parse JSON string!"));
 			Assert.Null(Play.Find("adPopup/icon"));
-		}
-		finally { garbage.Close(); }
+		});
 	}
 }

@@ -1,4 +1,3 @@
-using System.Net;
 using UnityEngine;
 using Xunit;
 
@@ -7,23 +6,20 @@ public class BuyTests
 	[Fact]
 	public void OnADesktopTheBuyButtonEndsInRunOnDevice()
 	{
-		ReplacementServer server = Play.Server();
-		try
+		Play.WithServer(server =>
 		{
 			Play.ToMainMenu();
 			Play.Do("click buy", "wait 2.1");
 			Assert.Equal("You have to run on device to purchase", Play.Text("notificationText"));
 			Assert.Contains("click=buy", server.Clicks);
 			Assert.Equal(0, PlayerPrefs.GetInt("PurchasedFullGame"));
-		}
-		finally { server.Stop(); }
+		});
 	}
 
 	[Fact]
 	public void OnAndroidTheStoreAnswersUnpaidUnlessItHoldsTheProduct()
 	{
-		ReplacementServer server = Play.Server();
-		try
+		Play.WithServer(server =>
 		{
 			Play.ToMainMenu(RuntimePlatform.Android);
 			Play.Do("click buy", "wait 3.2");
@@ -32,18 +28,17 @@ public class BuyTests
 			Assert.NotNull(Play.Find("menu/buy"));
 
 			GoogleIAB.OwnProductForTest("full_game");
-			Play.ToMainMenu(RuntimePlatform.Android);
-			Play.Do("click buy", "wait 4.2");
-			Assert.Equal("Purchase restored.", Play.Text("notificationText"));
-			Assert.Equal(1, PlayerPrefs.GetInt("PurchasedFullGame"));
-			Assert.NotNull(Play.Find("menu/unlockAll"));
-			Assert.Null(Play.Find("menu/buy"));
-		}
-		finally
-		{
-			GoogleIAB.ForgetOwnedProductsForTest();
-			server.Stop();
-		}
+			try
+			{
+				Play.ToMainMenu(RuntimePlatform.Android);
+				Play.Do("click buy", "wait 4.2");
+				Assert.Equal("Purchase restored.", Play.Text("notificationText"));
+				Assert.Equal(1, PlayerPrefs.GetInt("PurchasedFullGame"));
+				Assert.NotNull(Play.Find("menu/unlockAll"));
+				Assert.Null(Play.Find("menu/buy"));
+			}
+			finally { GoogleIAB.ForgetOwnedProductsForTest(); }
+		});
 	}
 
 	[Fact]
@@ -54,21 +49,18 @@ public class BuyTests
 		Play.Do("wait 2.5", "click buy", "wait 2.1");
 		Assert.Equal("Cannot reach license server", Play.Text("notificationText"));
 
-		HttpListener garbage = Play.Garbage();
-		try
+		Play.WithGarbage(() =>
 		{
 			Play.ToMainMenu(RuntimePlatform.Android);
 			Play.Do("wait 4", "click buy", "wait 2.1");
 			Assert.Equal("Server response invalid", Play.Text("notificationText"));
-		}
-		finally { garbage.Close(); }
+		});
 	}
 
 	[Fact]
 	public void APromoCodeTypedOnTheBuyScreenBringsTheServersRefusal()
 	{
-		ReplacementServer server = Play.Server();
-		try
+		Play.WithServer(server =>
 		{
 			Play.ToBuyScreen(RuntimePlatform.Android);
 			Play.Do("click promoCode");
@@ -77,8 +69,7 @@ public class BuyTests
 			Assert.Equal("SUMMER", Play.Text("promoCode"));
 			Assert.Equal(ReplacementServer.Refusal, Play.Text("notificationText"));
 			Assert.Equal(0, PlayerPrefs.GetInt("PurchasedFullGame"));
-		}
-		finally { server.Stop(); }
+		});
 	}
 
 	[Fact]

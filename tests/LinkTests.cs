@@ -7,8 +7,7 @@ public class LinkTests
 	[Fact]
 	public void TheMenuLinksOpenTheirPagesAndCountTheClicks()
 	{
-		ReplacementServer server = Play.Server();
-		try
+		Play.WithServer(server =>
 		{
 			Play.ToMainMenu();
 			Assert.Null(Play.Find("menu/rate"));
@@ -23,8 +22,7 @@ public class LinkTests
 			Play.Do("wait 1.5", "click rate");
 			Assert.True(Play.Logged("OPEN App Store or Android Market for rating the demo version"));
 			Assert.Contains("click=rate", server.Clicks);
-		}
-		finally { server.Stop(); }
+		});
 	}
 
 	static void Edition(string edition)

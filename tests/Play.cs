@@ -72,21 +72,22 @@ static class Play
 		return port;
 	}
 
-	/// <summary>Starts the replacement server on a free loopback port and points the proxy at it.</summary>
-	public static ReplacementServer Server()
+	/// <summary>Plays with the replacement server on a free loopback port, the proxy pointed at it.</summary>
+	public static void WithServer(Action<ReplacementServer> play)
 	{
 		int port = FreePort();
 		ReplacementServer server = new ReplacementServer(port);
 		server.Start();
 		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
-		return server;
+		try { play(server); }
+		finally { server.Stop(); }
 	}
 
 	/// <summary>Points the proxy at a loopback port where nothing listens.</summary>
 	public static void NoServer() { HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + FreePort()); }
 
-	/// <summary>A server that answers every request with text that is neither JSON nor a licence reply.</summary>
-	public static HttpListener Garbage()
+	/// <summary>Plays with a server that answers every request with text that is neither JSON nor a licence reply.</summary>
+	public static void WithGarbage(Action play)
 	{
 		int port = FreePort();
 		HttpListener listener = new HttpListener();
@@ -104,6 +105,7 @@ static class Play
 			}
 		});
 		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
-		return listener;
+		try { play(); }
+		finally { listener.Close(); }
 	}
 }

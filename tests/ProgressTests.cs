@@ -51,16 +51,14 @@ public class ProgressTests
 		Play.Do("wait 0.1");
 		Assert.True(Play.Logged("Warning: Failed to check code from Brightforge server!"));
 
-		ReplacementServer server = Play.Server();
-		try
+		Play.WithServer(server =>
 		{
 			Play.ClearLog();
 			VerifyCode.CheckCode("SUMMER");
 			Play.Do("wait 0.1");
 			Assert.False(Play.Logged("Failed to check code"));
 			Assert.Equal(0, PlayerPrefs.GetInt("GameUnlocked"));
-		}
-		finally { server.Stop(); }
+		});
 	}
 
 	[Fact]
