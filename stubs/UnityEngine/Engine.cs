@@ -184,9 +184,9 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in behaviours.ToList())
 				if (Runs(b) && b.started) Call(b, "Update");
 			RunCoroutines();
-			foreach (GameObject go in objects.ToList())
+			foreach (GameObject go in ActiveObjects())
 			{
-				Animation a = go.active && !go.destroyed ? go.animation : null;
+				Animation a = go.animation;
 				if (a != null) a.Advance(Time.deltaTime);
 			}
 			EndOfFrame();

@@ -32,10 +32,11 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			foreach (GameObject go in Engine.objects.ToList())
-				if (go.active && !go.destroyed)
-					foreach (Component c in go.components)
-						if (type.IsInstanceOfType(c) && !c.destroyed) return c;
+			foreach (GameObject go in Engine.ActiveObjects())
+			{
+				Component c = go.GetComponent(type);
+				if (c != null) return c;
+			}
 			return null;
 		}
 	}
@@ -118,7 +119,7 @@ namespace UnityEngine
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
-			return Engine.objects.Where(go => go.active && !go.destroyed && go.tag == tag).ToArray();
+			return Engine.ActiveObjects().Where(go => go.tag == tag).ToArray();
 		}
 	}
 

@@ -76,11 +76,10 @@ namespace UnityEngine
 		static List<Collider> LiveColliders()
 		{
 			List<Collider> all = new List<Collider>();
-			foreach (GameObject go in Engine.objects)
-				if (go.active && !go.destroyed)
-					foreach (Component c in go.components)
-						if (c is Collider && ((Collider)c).enabled && !c.destroyed && Empty(((Collider)c).WorldBox) == false)
-							all.Add((Collider)c);
+			foreach (GameObject go in Engine.ActiveObjects())
+				foreach (Component c in go.components)
+					if (c is Collider && ((Collider)c).enabled && !c.destroyed && !Empty(((Collider)c).WorldBox))
+						all.Add((Collider)c);
 			return all;
 		}
 
@@ -105,9 +104,9 @@ namespace UnityEngine
 		internal static void Step(float dt)
 		{
 			List<Collider> colliders = LiveColliders();
-			foreach (GameObject go in Engine.objects.ToList())
+			foreach (GameObject go in Engine.ActiveObjects())
 			{
-				Rigidbody rb = go.active && !go.destroyed ? go.rigidbody : null;
+				Rigidbody rb = go.rigidbody;
 				if (rb == null || rb.isKinematic) continue;
 				rb.velocity += (gravity + rb.force / rb.mass) * dt;
 				rb.force = new Vector3(0, 0, 0);
