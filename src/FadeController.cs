@@ -106,6 +106,9 @@ public class FadeController : MonoBehaviour {
 		curColor.a = 1;
 		
 		renderer.material.color = curColor;
+		renderer.enabled = true;
+		
+		gameObject.active = true;
 	}
 	
 	public void FadeManually(float fadeAmount) {

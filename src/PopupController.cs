@@ -84,7 +84,7 @@ public class PopupController : MonoBehaviour {
 		// The Escape key acts as the Android back button. It is also accepted in the Windows
 		// editor for testing.
 		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.WindowsEditor ) {
-			if(Input.GetKeyDown(KeyCode.Escape)) {
+			if(state != State.hidden && Input.GetKeyDown(KeyCode.Escape)) {
 				OnAndroidBackButton(); 
 			}
 		}

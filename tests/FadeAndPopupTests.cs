@@ -13,6 +13,11 @@ public class FadeAndPopupTests
 		Assert.NotNull(Play.Find("level0_0"));
 		Assert.False(PersistentData.IsWorldUnlocked(7));
 		Assert.False(Play.Visible("fade"));
+		RootSceneScript root = Play.Find("rootScene").GetComponent<RootSceneScript>();
+		root.GetFadeController().FadeOut();
+		Assert.True(Play.Visible("fade"));
+		Play.Do("wait 2");
+		Assert.False(Play.Visible("fade") || root.IsFading());
 	}
 
 	static PopupController SkipPopup()
@@ -42,6 +47,10 @@ public class FadeAndPopupTests
 		popup.Hide();
 		Assert.False(popup.renderer.enabled);
 		Assert.Equal(1, Time.timeScale);
+		Play.Do("key escape");
+		Assert.NotNull(Play.Find("skipPopup(Clone)"));
+		Assert.Equal(0, Time.timeScale);
+		Play.Do("key escape");
 		popup.Show();
 		Play.Do("key escape");
 		Assert.Null(Play.Find("skipPopup(Clone)"));
