@@ -160,10 +160,11 @@ public class AdController : MonoBehaviour {
 					currentAd.title = (string)ad["title"];
 					currentAd.description = (string)ad["description"];
 					// Concatenating with an empty string turns numbers of any JSON type into text;
-					// a failed parse leaves the field 0.
+					// a failed parse leaves the id 0 and the two limits at their defaults.
 					int.TryParse(string.Empty + ad["id"], out currentAd.id);
-					int.TryParse(string.Empty + ad["frequency"], out currentAd.frequency);
-					int.TryParse(string.Empty + ad["num_times"], out currentAd.numTimes);
+					int parsed;
+					if(int.TryParse(string.Empty + ad["frequency"], out parsed)) currentAd.frequency = parsed;
+					if(int.TryParse(string.Empty + ad["num_times"], out parsed)) currentAd.numTimes = parsed;
 					
 					// A new ad id restarts the stored show count and date so its limits are
 					// counted from zero.

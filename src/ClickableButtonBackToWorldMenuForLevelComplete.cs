@@ -3,12 +3,6 @@ using UnityEngine;
 public class ClickableButtonBackToWorldMenuForLevelComplete : ClickableButton
 {
 	public override void DoSelectAction () {
-		GameObject soundManager = GameObject.Find("soundManager");
-		SoundPlayer soundPlayer = soundManager.GetComponent<SoundPlayer>();
-		if(soundPlayer == null)
-			Debug.LogError("No sound manager found...");
-		soundPlayer.PlayButtonClickSound ();
-		
 		GameObject rootScene = GameObject.Find("rootScene");
         RootSceneScript rootScript = rootScene.GetComponent<RootSceneScript>();
 		

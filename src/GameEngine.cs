@@ -120,9 +120,9 @@ public class GameEngine : MonoBehaviour
     {
         soundPlayer.PlayNewPickupSound();
         pickupsCollected++;
-        // Uses >= so extra pickups past the total still count as completion without starting the
-        // sequence again.
-        if (pickupsCollected >= totalPickups)
+        // Uses >= so a count past the total still completes the level; levelCompleted keeps extra
+        // pickups from starting the sequence again.
+        if (pickupsCollected >= totalPickups && !levelCompleted)
         {
             soundPlayer.PlayPickupSoundLevelComplete();
             loadNewLevel = true;

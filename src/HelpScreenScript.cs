@@ -27,6 +27,10 @@ public class HelpScreenScript : MonoBehaviour
         }
 
         DisableButton(buttonPrevScreen);
+        if (screens.GetLength(0) < 2)
+        {
+            DisableButton(buttonNextScreen);
+        }
         // With no screens nothing is activated, and both navigation methods do nothing.
         if (screens.GetLength(0) > 0)
         {

@@ -20,6 +20,7 @@ public class Portal : MonoBehaviour {
 		Debug.Log ("entering");
 		if (transportedCube) {
 			Debug.LogError ("Cube already exists on this portal");
+			Destroy (transportedCube);
 		}
 		
 		// copia la carta

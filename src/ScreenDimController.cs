@@ -15,7 +15,7 @@ public class ScreenDimController : MonoBehaviour {
 		if(!enable) {
 			Screen.sleepTimeout = -1;
 		} else {
-			Screen.sleepTimeout = (int)(Time.realtimeSinceStartup + 30);
+			Screen.sleepTimeout = 30;
 		}
 	}
 	
@@ -28,6 +28,8 @@ public class ScreenDimController : MonoBehaviour {
 	public void Update () {
 		if(canDim && Time.realtimeSinceStartup <= dimDelay) {
 			Screen.sleepTimeout = -1;
+		} else if(canDim) {
+			Screen.sleepTimeout = 30;
 		}
 	}
 }

@@ -13,7 +13,7 @@ public class gravity_plane : MonoBehaviour
     void Start()
     {
 		input = Camera.main.GetComponent<InputController>();
-		angle = input.GetPhoneAngle();
+		angle = input.GetPhoneAngle() * 180f/Mathf.PI;
     }
 	
 	// Update is called once per frame

@@ -63,9 +63,7 @@ public class SmallBehaviourTests
 		Assert.Null(Play.Find("tokenCounter"));
 		Assert.Equal(-1, Screen.sleepTimeout);
 		Play.Do("wait 30");
-		Screen.sleepTimeout = 0;
-		Play.Do("wait 0.1");
-		Assert.Equal(0, Screen.sleepTimeout);
+		Assert.Equal(30, Screen.sleepTimeout);
 		Play.Do("click " + Play.At(17, 0), "wait 0.1");
 		Assert.Equal(-1, Screen.sleepTimeout);
 	}
